@@ -1,0 +1,25 @@
+namespace LocalGPRSserver.RmmPlus.Task {
+    using System.Xml.Serialization;
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.0.30319.18408")]
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://coldchain-monitor.example/rmmplus")]
+    public enum EfficiencyModeType {
+        
+        CarrierOff,
+        
+        CarrierStandard,
+        
+        CarrierFull,
+        
+        CarrierCustom,
+        
+        MP4000NonOptimized,
+        
+        MP4000Optimized,
+        
+        MP3000Off,
+        
+        MP3000On,
+    }
+}

@@ -1,0 +1,25 @@
+namespace LocalGPRSserver.RmmPlus.Task {
+    using System.Xml.Serialization;
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.0.30319.18408")]
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://coldchain-monitor.example/rmmplus")]
+    public enum TaskType {
+        
+        ChangeSetpoint,
+        
+        Ping,
+        
+        ControllerCommand,
+        
+        RetrieveDataLog,
+        
+        FlashLoad,
+        
+        ChangeAliveInterval,
+        
+        RefreshSettings,
+        
+        ChangeEfficiencyMode,
+    }
+}
