@@ -9,7 +9,7 @@ using System.Runtime.Serialization.Json;
 using System.IO;
 
 using ValrerenTimeHandling;
-using RMMPlusTelegrams;
+using RMMPlus.Telegrams;
 
 
 

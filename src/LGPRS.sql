@@ -1,0 +1,22 @@
+-- The LGPRS database: the telegrams and online state the LGMS receives from the containers' modems.
+CREATE TABLE IF NOT EXISTS T17telegrams (
+  Id BIGINT AUTO_INCREMENT PRIMARY KEY,
+  IMEI VARCHAR(20) NOT NULL,
+  ReceivedUTC DATETIME(3) NOT NULL,
+  Data VARBINARY(2048) NOT NULL,
+  INDEX (ReceivedUTC)
+);
+CREATE TABLE IF NOT EXISTS T33telegrams (
+  Id BIGINT AUTO_INCREMENT PRIMARY KEY,
+  IMEI VARCHAR(20) NOT NULL,
+  ReceivedUTC DATETIME(3) NOT NULL,
+  Data VARBINARY(2048) NOT NULL,
+  INDEX (ReceivedUTC)
+);
+CREATE TABLE IF NOT EXISTS OnlineContainers (
+  ContainerID VARCHAR(20) PRIMARY KEY,
+  SeemsOnline BOOLEAN NOT NULL,
+  LastContactUTC DATETIME NOT NULL,
+  LastConnectUTC DATETIME NOT NULL,
+  LastDisconnectUTC DATETIME NOT NULL
+);
