@@ -213,13 +213,14 @@ namespace LocalGPRSserver
             {
                 Dictionary<TelegramRow, Telegram_17> telegrams = unitRows.ToDictionary(r => r, r => new Telegram_17(r.Data));
                 List<long> newNumbers = LGPRShistorian.GetNewSequenceNumbers(unitRows.Key, telegrams.Values.Select(t => t.SequenceNumber).ToList());
+                // Logged before they are raised, so that a handler can acknowledge them at once.
+                LGPRShistorian.LogT17Query(unitRows.Key, newNumbers);
                 foreach (TelegramRow row in unitRows.Where(r => newNumbers.Contains(telegrams[r].SequenceNumber)))
                 {
                     LGPRS_ContainerUpdatedEventArgs args = new LGPRS_ContainerUpdatedEventArgs(telegrams[row]);
                     args.Tlg17historic = ReadTelegrams(connection, "T17telegrams", "IMEI = @imei AND Id < @id", DateTime.MinValue, row.IMEI, row.Id).Select(r => r.Data).ToList();
                     T17received(this, args);
                 }
-                LGPRShistorian.LogT17Query(unitRows.Key, newNumbers);
             }
         }
 
@@ -231,18 +232,23 @@ namespace LocalGPRSserver
             foreach (IGrouping<string, TelegramRow> unitRows in rows.GroupBy(r => r.IMEI))
             {
                 List<string> newFingerprints = new List<string>();
+                List<TelegramRow> newRows = new List<TelegramRow>();
                 foreach (TelegramRow row in unitRows)
                 {
                     string fingerprint;
-                    if (!LGPRShistorian.IsT33new(row.IMEI, row.Data, out fingerprint) || newFingerprints.Contains(fingerprint))
-                        continue;
-                    newFingerprints.Add(fingerprint);
+                    if (LGPRShistorian.IsT33new(row.IMEI, row.Data, out fingerprint) && !newFingerprints.Contains(fingerprint))
+                    { newFingerprints.Add(fingerprint);
+                      newRows.Add(row);
+                    }
+                }
+                LGPRShistorian.LogT33Query(unitRows.Key, newFingerprints);
+                foreach (TelegramRow row in newRows)
+                {
                     LGPRS_Telegram33UpdatedEventArgs args = new LGPRS_Telegram33UpdatedEventArgs(new Telegram_33(row.Data), row.ReceivedUTC);
                     args.OlderTlg33s = ReadTelegrams(connection, "T33telegrams", "IMEI = @imei AND Id < @id", DateTime.MinValue, row.IMEI, row.Id)
                                            .Select(r => new LGPRS_Telegram33info(r.Data, r.ReceivedUTC)).ToList();
                     T33received(this, args);
                 }
-                LGPRShistorian.LogT33Query(unitRows.Key, newFingerprints);
             }
         }
 
