@@ -99,45 +99,14 @@ namespace LocalGPRSserver
             if ((command.Command == ContainerCommands.StartSmartPTI) || (command.Command == ContainerCommands.ChangeContainerID))
                 return false;
             Task task;
-            try
-            {
-                using (TaskServiceClient client = new TaskServiceClient())
-                    task = AddTask(client, command);
-            }
-            catch (Exception ex)
-            {
-                ReportCommandError(ex);
+            if (!CallTaskService(client => AddTask(client, command), out task))
                 return false;
-            }
-            ReportCommandError(null);
             TaskUpdated(command, null, task);
             return true;
         }
 
         internal void CancelCommand()
-        {
-            ContainerCommandByLGPRS command;
-            Task task;
-            lock (m_CommandLock)
-            { command = m_CurrentCommand;
-              task = m_CurrentTask;
-            }
-            if (task == null)
-                return;
-            Task cancelledTask;
-            try
-            {
-                using (TaskServiceClient client = new TaskServiceClient())
-                    cancelledTask = client.CancelTask(task.TaskId, command.UserID);
-            }
-            catch (Exception ex)
-            {
-                ReportCommandError(ex);
-                return;
-            }
-            ReportCommandError(null);
-            TaskUpdated(command, task, cancelledTask);
-        }
+        { CallForCurrentTask((client, command, task) => client.CancelTask(task.TaskId, command.UserID), true); }
         #endregion Functions
 
         #region Connection thread
@@ -328,6 +297,13 @@ namespace LocalGPRSserver
         }
 
         private void FollowCurrentCommand()
+        { CallForCurrentTask((client, command, task) => client.GetTask(task.TaskId), false); }
+
+        /// <summary>
+        /// Calls the task service for the current command's task, and hands on the task that
+        /// comes back: always, or only when its status has changed.
+        /// </summary>
+        private void CallForCurrentTask(Func<TaskServiceClient, ContainerCommandByLGPRS, Task, Task> call, bool always)
         {
             ContainerCommandByLGPRS command;
             Task task;
@@ -335,22 +311,32 @@ namespace LocalGPRSserver
             { command = m_CurrentCommand;
               task = m_CurrentTask;
             }
-            if (task == null)
-                return;
             Task newTask;
+            if ((task == null) || !CallTaskService(client => call(client, command, task), out newTask) || (newTask == null))
+                return;
+            if (always || (newTask.Status != task.Status))
+                TaskUpdated(command, task, newTask);
+        }
+
+        /// <summary>
+        /// One call to the task service through the caller's App.config endpoint; false when it
+        /// fails.
+        /// </summary>
+        private bool CallTaskService(Func<TaskServiceClient, Task> call, out Task task)
+        {
             try
             {
                 using (TaskServiceClient client = new TaskServiceClient())
-                    newTask = client.GetTask(task.TaskId);
+                    task = call(client);
             }
             catch (Exception ex)
             {
+                task = null;
                 ReportCommandError(ex);
-                return;
+                return false;
             }
             ReportCommandError(null);
-            if (newTask.Status != task.Status)
-                TaskUpdated(command, task, newTask);
+            return true;
         }
 
         /// <summary>
