@@ -184,7 +184,8 @@ namespace LocalGPRSserver
                 List<long> newNumbers = LGPRShistorian.GetNewSequenceNumbers(unitRows.Key, telegrams.Values.Select(t => t.SequenceNumber).ToList());
                 // Logged before they are raised, so that a handler can acknowledge them at once.
                 LGPRShistorian.LogT17Query(unitRows.Key, newNumbers);
-                foreach (TelegramRow row in unitRows.Where(r => newNumbers.Contains(telegrams[r].SequenceNumber)))
+                // A T17 stored twice is raised once, by its first row.
+                foreach (TelegramRow row in unitRows.Where(r => newNumbers.Contains(telegrams[r].SequenceNumber)).GroupBy(r => telegrams[r].SequenceNumber).Select(g => g.First()))
                 {
                     LGPRS_ContainerUpdatedEventArgs args = new LGPRS_ContainerUpdatedEventArgs(telegrams[row]);
                     args.Tlg17historic = ReadTelegrams(connection, "T17telegrams", "IMEI = @imei AND Id < @id", DateTime.MinValue, row.IMEI, row.Id).Select(r => r.Data).ToList();

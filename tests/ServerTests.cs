@@ -60,11 +60,15 @@ namespace LocalGPRSserver.Tests
         {
             F.EnsureActive();
             int mark = F.Mark();
-            DateTime earlier = DateTime.UtcNow.AddMinutes(-2);
-            ServerFixture.InsertT17("DT-IMEI", 1, "DTCU0000001", earlier);
-            ServerFixture.InsertT17("DT-IMEI", 2, "DTCU0000001", DateTime.UtcNow);
+            DateTime now = DateTime.UtcNow;
+            ServerFixture.InsertT17("DT-IMEI", 1, "DTCU0000001", now.AddMinutes(-2));
+            ServerFixture.InsertT17("DT-IMEI", 2, "DTCU0000001", now);
+            // The same T17 stored twice, read in one pass, is raised once
+            ServerFixture.InsertT17("DT-IMEI", 2, "DTCU0000001", now);
             F.Pass();
             F.WaitFor<LGPRS_ContainerUpdatedEventArgs>(e => e.ContainerID == "DTCU0000001" && e.Tlg17actual != null && e.Tlg17actual.SequenceNumber == 2, 10, mark);
+            // A later read's event: the read above has raised all it will
+            F.KnownByT17("DT2-IMEI", 1, "DTCU0000002");
 
             var events = F.EventsSince<LGPRS_ContainerUpdatedEventArgs>(mark).Where(e => e.ContainerID == "DTCU0000001" && e.Tlg17actual != null).ToList();
             Assert.Equal(new long[] { 1, 2 }, events.Select(e => e.Tlg17actual.SequenceNumber));
