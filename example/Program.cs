@@ -33,11 +33,12 @@ namespace Example
             {
                 string[] words = line.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
                 ContainerCommands command;
+                double value = 0.0;
                 if (words.Length == 1 && words[0] == "cancel")
                     s_Server.CancelCommand();
-                else if (words.Length >= 2 && Enum.TryParse(words[1], out command))
+                else if (words.Length >= 2 && Enum.TryParse(words[1], out command) &&
+                         (words.Length == 2 || double.TryParse(words[2], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out value)))
                 {
-                    double value = words.Length > 2 ? double.Parse(words[2], CultureInfo.InvariantCulture) : 0.0;
                     bool taken = s_Server.ExecuteCommand(new ContainerCommandByLGPRS(words[0], command, value));
                     Console.WriteLine("ExecuteCommand {0} {1} {2}: {3}", words[0], command, value, taken);
                 }
