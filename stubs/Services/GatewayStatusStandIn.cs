@@ -1,6 +1,7 @@
 // Stand-in for the CMN gateway's JSON status service (a device, not rebuilt here): an HttpListener
 // on a loopback port that answers the status path with the state it has been set to.
 using System;
+using System.IO;
 using System.Net;
 using System.Text;
 using System.Threading;
@@ -42,8 +43,15 @@ namespace StandInServices
                     context.Response.ContentType = "application/json";
                     body = Encoding.UTF8.GetBytes("{\"bts\":{\"status\":\"" + state + "\"}}");
                 }
-                context.Response.OutputStream.Write(body, 0, body.Length);
-                context.Response.Close();
+                try
+                {
+                    context.Response.OutputStream.Write(body, 0, body.Length);
+                    context.Response.Close();
+                }
+                catch (IOException)
+                {
+                    // The caller went away before the answer, e.g. an example that ended in mid-poll
+                }
             }
         }
     }
