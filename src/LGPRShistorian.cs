@@ -351,8 +351,7 @@ namespace LocalGPRSserver
                 LGPRSunitData unitData = new LGPRSunitData();
                 m_Instance.m_AllUnitsData.Add(imei, unitData);
             }
-            // The T17 query time is passed here, not the T33 one.
-            m_Instance.m_AllUnitsData[imei].LogT33Query(queriedT33s, m_Instance.m_LatestT17QueryTime, m_NoOfFeedbackers);
+            m_Instance.m_AllUnitsData[imei].LogT33Query(queriedT33s, m_Instance.m_LatestT33QueryTime, m_NoOfFeedbackers);
         }
 
         internal static bool AcknowledgeT33handling(string imei, byte[] t33, bool persistNow = true)

@@ -42,6 +42,15 @@ namespace LocalGPRSserver.Tests
             F.Server.AfterReeferContainersPersist();
             F.Server.AcknowledgeT33handling(new Dictionary<string, List<byte[]>> { { "HT-IMEI", new List<byte[]> { t33 } } });
             Assert.Contains("HT-IMEI;33;CTRL1UID1DIDA1PLHW1PLSW1FW14.0\r\n", Historic(ServerFixture.DataFolder));
+
+            // A T33 completes at the time of the T33 read that found it, where the next start reads from
+            DateTime t33Query = LGPRShistorian.GetLatestT17QueryTime().AddHours(-1);
+            LGPRShistorian.SetLatestT33QueryTime(t33Query);
+            t33 = Encoding.ASCII.GetBytes("33;HT-IMEI;4.1;FW1;CTRL1;PLHW1;PLSW1;UID1;DIDA1");
+            LGPRShistorian.LogT33Query("HT-IMEI", new List<string> { LGPRSunitData.GetT33fingerprint(t33) });
+            F.Server.AfterReeferContainersPersist();
+            F.Server.AcknowledgeT33handling(new Dictionary<string, List<byte[]>> { { "HT-IMEI", new List<byte[]> { t33 } } });
+            Assert.Contains("Latest telegram 33 query: " + t33Query + "\r\n", Historic(ServerFixture.DataFolder));
         }
 
         [Fact]
