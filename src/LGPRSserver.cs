@@ -111,11 +111,11 @@ namespace LocalGPRSserver
         #endregion
 
         public void ContainerDeleted(string containerID)
-        { ForgetContainer(containerID); }
+        { lock (m_KnownContainers) ForgetContainer(containerID); }
         public void ContainerCreated(string containerID)
-        { KnowContainer(containerID); }
+        { lock (m_KnownContainers) KnowContainer(containerID); }
         public void ContainerRecreated(string containerID, DateTime lastMonitoredTime, string IMEInumber)
-        { ReKnowContainer(containerID, lastMonitoredTime, IMEInumber); }
+        { lock (m_KnownContainers) ReKnowContainer(containerID, lastMonitoredTime, IMEInumber); }
         private void LGPRSserver_CommandResult(object sender, CommandExecutionEventArgs e)
         {
         }
@@ -130,10 +130,12 @@ namespace LocalGPRSserver
           // left as it was passed in.
           if (!m_IsActive)
             return false;
-          if (!m_KnownContainers.ContainsKey(containerID))
-            return false;
-          lastUpdated = m_KnownContainers[containerID].LastUpdateTime;
-          return m_KnownContainers[containerID].IsMonitored;
+          lock (m_KnownContainers)
+          { if (!m_KnownContainers.ContainsKey(containerID))
+              return false;
+            lastUpdated = m_KnownContainers[containerID].LastUpdateTime;
+            return m_KnownContainers[containerID].IsMonitored;
+          }
         }
         
         public void HastenT33read()
@@ -141,9 +143,11 @@ namespace LocalGPRSserver
 
         public bool IsContainerDataOK(string containerID)
         {
-          if (!m_KnownContainers.ContainsKey(containerID))
-             return false;
-          return m_KnownContainers[containerID].IsDataOK;
+          lock (m_KnownContainers)
+          { if (!m_KnownContainers.ContainsKey(containerID))
+               return false;
+            return m_KnownContainers[containerID].IsDataOK;
+          }
         }
 
         public bool ExecuteCommand(ContainerCommandByLGPRS containerCommandByLGPRS)
@@ -352,6 +356,7 @@ namespace LocalGPRSserver
 
 
 
+        // Locked at each use: the timers, the interfacer's thread and the caller all reach it.
 	    private Dictionary<string, ContainerStatusData> m_KnownContainers = new Dictionary<string, ContainerStatusData>();
 
         /// <summary>Gets or sets the obsoletion limit in minutes</summary>
@@ -405,9 +410,11 @@ namespace LocalGPRSserver
             string imei = e.Tlg17actual.IMEINumber;
             // justUpdated is false here so that KnowContainer does not stamp the current time. The
             // telegram time and data flag are set just below.
-            KnowContainer(e.ContainerID, isMonitored, false, false, imei);
-            m_KnownContainers[e.ContainerID].IsDataOK = e.LGPRSdataOK;
-            m_KnownContainers[e.ContainerID].LastUpdateTime = e.Tlg17actual.UTC_DateTime;
+            lock (m_KnownContainers)
+            { KnowContainer(e.ContainerID, isMonitored, false, false, imei);
+              m_KnownContainers[e.ContainerID].IsDataOK = e.LGPRSdataOK;
+              m_KnownContainers[e.ContainerID].LastUpdateTime = e.Tlg17actual.UTC_DateTime;
+            }
 
             m_LastUpdated = ValrerenTime.UtcNow;
             UpdateStatus(e.ContainerID);
@@ -439,7 +446,7 @@ namespace LocalGPRSserver
         private void Interface_OnlineContainers(object sender, LGPRS_OnlineContainersEventArgs e)
         {
            bool allOnline = false;
-           foreach (KeyValuePair<string, LGPRS_OnlineContainersEventArgs.OnlineData> oneOnlineContainer in e.OnlineContainersList)
+           lock (m_KnownContainers) foreach (KeyValuePair<string, LGPRS_OnlineContainersEventArgs.OnlineData> oneOnlineContainer in e.OnlineContainersList)
            { if (!m_KnownContainers.ContainsKey(oneOnlineContainer.Key))
                continue;
              // Only containers already known whose online state differs from IsMonitored are
@@ -477,7 +484,7 @@ namespace LocalGPRSserver
               return;
            string t33IMEI = e.NewestT33.IMEINumber;
            // Only the first known container with a matching IMEI gets the event.
-           foreach (KeyValuePair<string, ContainerStatusData> pair in m_KnownContainers)
+           lock (m_KnownContainers) foreach (KeyValuePair<string, ContainerStatusData> pair in m_KnownContainers)
            { if (pair.Value.IMEInumber == t33IMEI)
               { LGPRS_ContainerUpdatedEventArgs e1 = new LGPRS_ContainerUpdatedEventArgs(pair.Key, m_KnownContainers[pair.Key].IsMonitored, m_KnownContainers[pair.Key].IsDataOK);
                 e1.NewestT33 = e.NewestT33;
@@ -511,7 +518,7 @@ namespace LocalGPRSserver
             LGPRS_SystemUpdatedEventArgs e1 = new LGPRS_SystemUpdatedEventArgs(m_IsActive, m_IsOK, m_CMNconnected, m_LastContainer, m_TimeSinceActivity);
             On_SystemDataUpdated(e1);
 
-            foreach (KeyValuePair<string, ContainerStatusData> pair in m_KnownContainers)
+            lock (m_KnownContainers) foreach (KeyValuePair<string, ContainerStatusData> pair in m_KnownContainers)
             {
                 // A container never updated has LastUpdateTime MinValue, so its age is far beyond
                 // any limit and its data is treated as stale. Once IsDataOK is false, a tick

@@ -171,6 +171,25 @@ namespace LocalGPRSserver.Tests
             ServerFixture.InsertT33("RG2-IMEI", "3.0");
             F.Pass();
             F.WaitFor<LGPRS_ContainerUpdatedEventArgs>(e => e.ContainerID == "RGCU0000002" && e.NewestT33 != null, 10, mark);
+
+            // Containers deleted and created while a read looks among the known ones for a T33's container
+            for (int i = 0; i < 100000; i++)
+                F.Server.ContainerCreated("RGCU1" + i);
+            F.Server.ContainerRecreated("RGCU0000003", DateTime.UtcNow, "RG3-IMEI");
+            mark = F.Mark();
+            ServerFixture.InsertT33("RG3-IMEI", "3.0");
+            F.Pass();
+            Stopwatch watch = Stopwatch.StartNew();
+            while (watch.Elapsed.TotalSeconds < 5 && !F.EventsSince<LGPRS_ContainerUpdatedEventArgs>(mark).Any(e => e.ContainerID == "RGCU0000003"))
+                for (int i = 0; i < 100; i++)
+                {
+                    F.Server.ContainerDeleted("RGCU1" + i);
+                    F.Server.ContainerCreated("RGCU1" + i);
+                }
+            for (int i = 0; i < 100000; i++)
+                F.Server.ContainerDeleted("RGCU1" + i);
+            Assert.DoesNotContain(F.EventsSince<LGPRS_AlarmUpdatedEventArgs>(mark), e => e.LGPRSotherError == true);
+            F.WaitFor<LGPRS_ContainerUpdatedEventArgs>(e => e.ContainerID == "RGCU0000003" && e.NewestT33 != null, 10, mark);
         }
 
         [Fact]
