@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.IO;
+using System.Runtime.CompilerServices;
 
 namespace LocalGPRSserver
 {
@@ -270,6 +271,9 @@ namespace LocalGPRSserver
             m_Instance.m_LatestT33QueryTime = utc;
         }
 
+        // The units' data is logged by the interfacer's thread and acknowledged by the caller's,
+        // so the members that use it run one at a time.
+        [MethodImpl(MethodImplOptions.Synchronized)]
         internal static List<long> GetNewSequenceNumbers(string imei, List<long> investigatedNumbers)
         {
             // Null, not an empty list, signals that the history was never initialised.
@@ -286,6 +290,7 @@ namespace LocalGPRSserver
             return l;
         }
 
+        [MethodImpl(MethodImplOptions.Synchronized)]
         internal static void LogT17Query(string imei, List<long> usedSequenceNumbers)
         {
             if (m_Instance == null || usedSequenceNumbers == null || usedSequenceNumbers.Count == 0) return;
@@ -297,6 +302,7 @@ namespace LocalGPRSserver
             m_Instance.m_AllUnitsData[imei].LogT17Query(usedSequenceNumbers, m_Instance.m_LatestT17QueryTime, m_NoOfFeedbackers);
         }
 
+        [MethodImpl(MethodImplOptions.Synchronized)]
         internal static bool AcknowledgeT17handling(string imei, long sequenceNumber, bool persistNow = true)
         {
             // False is returned for an unknown unit or a number already handled, so repeated
@@ -311,6 +317,7 @@ namespace LocalGPRSserver
             if (m_Instance.m_AnyChange && persistNow) m_Instance.SavePersistedFile();
             return completed;
         }
+        [MethodImpl(MethodImplOptions.Synchronized)]
         internal static void AcknowledgeT17handling(Dictionary<string, List<long>> handledT17s)
         {
             if (m_Instance == null || handledT17s == null || handledT17s.Count == 0) return;
@@ -326,6 +333,7 @@ namespace LocalGPRSserver
             if (anyChange) m_Instance.SavePersistedFile();
         }
 
+        [MethodImpl(MethodImplOptions.Synchronized)]
         internal static bool IsT33new(string imei, byte[] t33, out string fingerprint)
         {
             // An unknown unit has never logged a T33, so the item counts as new; the fingerprint
@@ -337,12 +345,14 @@ namespace LocalGPRSserver
             }
             return (m_Instance.m_AllUnitsData[imei].IsT33new(t33, out fingerprint));
         }
+        [MethodImpl(MethodImplOptions.Synchronized)]
         internal static bool IsT33new(string imei, string t33fingerPrint)
         {
             if (!m_Instance.m_AllUnitsData.ContainsKey(imei)) return true;
             return (m_Instance.m_AllUnitsData[imei].IsT33new(t33fingerPrint));
         }
 
+        [MethodImpl(MethodImplOptions.Synchronized)]
         internal static void LogT33Query(string imei, List<string> queriedT33s)
         {
             if (m_Instance == null || queriedT33s == null || queriedT33s.Count == 0) return;
@@ -354,6 +364,7 @@ namespace LocalGPRSserver
             m_Instance.m_AllUnitsData[imei].LogT33Query(queriedT33s, m_Instance.m_LatestT33QueryTime, m_NoOfFeedbackers);
         }
 
+        [MethodImpl(MethodImplOptions.Synchronized)]
         internal static bool AcknowledgeT33handling(string imei, byte[] t33, bool persistNow = true)
         {
             // Unlike the T17 path, an unknown unit here is logged before returning false.
@@ -368,6 +379,7 @@ namespace LocalGPRSserver
             if (m_Instance.m_AnyChange && persistNow) m_Instance.SavePersistedFile();
             return completed;
         }
+        [MethodImpl(MethodImplOptions.Synchronized)]
         internal static void AcknowledgeT33handling(Dictionary<string, List<byte[]>> handledT33s)
         {
             if (m_Instance == null || handledT33s == null || handledT33s.Count == 0) return;
@@ -387,6 +399,7 @@ namespace LocalGPRSserver
         /// Saves only when at least one unit reports that its time was reached, and then always,
         /// since m_AnyChange is forced true first.
         /// </summary>
+        [MethodImpl(MethodImplOptions.Synchronized)]
         internal static void AfterReeferContainersPersist()
         {
             bool anyChange = false;
