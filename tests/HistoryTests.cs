@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.IO;
-using System.Linq;
 using System.Text;
 using Xunit;
 
@@ -36,11 +34,8 @@ namespace LocalGPRSserver.Tests
             ServerFixture.Sql("INSERT INTO T17telegrams (IMEI, ReceivedUTC, Data) SELECT CONCAT('HN-IMEI', seq), UTC_TIMESTAMP(3), " +
                               "CONCAT('17;HN-IMEI', seq, ';1;HNCU', seq, ';', DATE_FORMAT(UTC_TIMESTAMP(), '%Y-%m-%dT%H:%i:%sZ')) FROM seq_1_to_3000");
             F.Pass();
-            Stopwatch watch = Stopwatch.StartNew();
-            while (watch.Elapsed.TotalSeconds < 30 && !F.EventsSince<LGPRS_ContainerUpdatedEventArgs>(mark).Any(e => e.ContainerID == "HNCU3000"))
-                F.Server.AfterReeferContainersPersist();
+            F.WaitFor<LGPRS_ContainerUpdatedEventArgs>(e => e.ContainerID == "HNCU3000", 30, mark, () => F.Server.AfterReeferContainersPersist());
             ServerFixture.Sql("DELETE FROM T17telegrams WHERE IMEI LIKE 'HN-IMEI%'");
-            F.WaitFor<LGPRS_ContainerUpdatedEventArgs>(e => e.ContainerID == "HNCU3000", 1, mark);
         }
 
         [Fact]

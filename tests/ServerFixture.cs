@@ -59,7 +59,10 @@ namespace LocalGPRSserver.Tests
         public List<T> EventsSince<T>(int mark)
         { lock (m_Events) return m_Events.Skip(mark).OfType<T>().ToList(); }
 
-        public T WaitFor<T>(Func<T, bool> match, int seconds = 10, int mark = 0) where T : EventArgs
+        /// <summary>
+        /// The first matching event since mark; meanwhile, when given, is done in place of each pause
+        /// </summary>
+        public T WaitFor<T>(Func<T, bool> match, int seconds = 10, int mark = 0, Action meanwhile = null) where T : EventArgs
         {
             Stopwatch watch = Stopwatch.StartNew();
             while (watch.Elapsed.TotalSeconds < seconds)
@@ -67,7 +70,10 @@ namespace LocalGPRSserver.Tests
                 T found = EventsSince<T>(mark).FirstOrDefault(match);
                 if (found != null)
                     return found;
-                Thread.Sleep(50);
+                if (meanwhile == null)
+                    Thread.Sleep(50);
+                else
+                    meanwhile();
             }
             throw new Xunit.Sdk.XunitException("No matching " + typeof(T).Name + " within " + seconds + " s");
         }

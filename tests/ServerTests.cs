@@ -179,17 +179,17 @@ namespace LocalGPRSserver.Tests
             mark = F.Mark();
             ServerFixture.InsertT33("RG3-IMEI", "3.0");
             F.Pass();
-            Stopwatch watch = Stopwatch.StartNew();
-            while (watch.Elapsed.TotalSeconds < 5 && !F.EventsSince<LGPRS_ContainerUpdatedEventArgs>(mark).Any(e => e.ContainerID == "RGCU0000003"))
+            F.WaitFor<LGPRS_ContainerUpdatedEventArgs>(e => e.ContainerID == "RGCU0000003" && e.NewestT33 != null, 10, mark, () =>
+            {
                 for (int i = 0; i < 100; i++)
                 {
                     F.Server.ContainerDeleted("RGCU1" + i);
                     F.Server.ContainerCreated("RGCU1" + i);
                 }
+            });
             for (int i = 0; i < 100000; i++)
                 F.Server.ContainerDeleted("RGCU1" + i);
             Assert.DoesNotContain(F.EventsSince<LGPRS_AlarmUpdatedEventArgs>(mark), e => e.LGPRSotherError == true);
-            F.WaitFor<LGPRS_ContainerUpdatedEventArgs>(e => e.ContainerID == "RGCU0000003" && e.NewestT33 != null, 10, mark);
         }
 
         [Fact]
