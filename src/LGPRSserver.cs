@@ -202,8 +202,8 @@ namespace LocalGPRSserver
 
         public LGPRSserver(string[] parms, int pauseTimeSeconds, int noOfFeedbackers)
         {
-            m_ObsoletionCheckTimer = new System.Timers.Timer((double)15000.0);
-            m_CMNstatusCheckTimer = new System.Timers.Timer((double)2800.0);
+            m_ObsoletionCheckTimer = new System.Timers.Timer(15000.0);
+            m_CMNstatusCheckTimer = new System.Timers.Timer(2800.0);
             m_LastUpdated = DateTime.MinValue;
             m_IsActive = false;
             m_IsOK = true;
@@ -215,7 +215,7 @@ namespace LocalGPRSserver
             m_LastLGMScannotOpenDatabase = false;
             m_LastLGMSloginFailed = false;
             m_LastInterfaceOtherError = false;
-            m_BTSstate = LocalGPRSserver.BTSstates.NeverDetermined;
+            m_BTSstate = BTSstates.NeverDetermined;
             m_HttpStatusCode = HttpStatusCode.Accepted;
             m_WebErrorMessage = string.Empty;
             m_WebClient = new WebClient();
@@ -234,11 +234,8 @@ namespace LocalGPRSserver
             s = ReplaceTag(s, "Password=", adminPwd);
 
             string foundCMNuid = string.Empty;
-            string foundCMNaddressPart1 = c_StandardBasicURLpart1;
-            string foundCMNaddressPart2 = c_StandardBasicURLaddress;
-            string foundCMNaddressPart3 = c_StandardBasicURLpart3;
-            string foundCMNaddressPart4 = c_StandardBasicURLport;
-            string foundCMNaddressPart5 = c_StandardBasicURLpart5;
+            string foundCMNaddress = c_StandardBasicURLaddress;
+            string foundCMNaddressPort = c_StandardBasicURLport;
             string foundCMNaddressRest = c_StandardBasicURLremainder;
             string foundCMNstatusRequest = c_StandardBasicURLstatusRequest;
             string foundVINnumber = string.Empty;
@@ -254,19 +251,19 @@ namespace LocalGPRSserver
 			        if (oneC.StartsWith("//"))
                         continue;
                     if (oneC.StartsWith("D="))
-                        s = LocalGPRSserver.LGPRSserver.ReplaceTag(s, "Data Source=", oneC.Substring("D=".Length));
+                        s = ReplaceTag(s, "Data Source=", oneC.Substring("D=".Length));
                     else if (oneC.StartsWith("I="))
-                        s = LocalGPRSserver.LGPRSserver.ReplaceTag(s, "Initial Catalog=", oneC.Substring("I=".Length));
+                        s = ReplaceTag(s, "Initial Catalog=", oneC.Substring("I=".Length));
                     else if (oneC.StartsWith("P="))
-                        s = LocalGPRSserver.LGPRSserver.ReplaceTag(s, "Password=", oneC.Substring("P=".Length));
+                        s = ReplaceTag(s, "Password=", oneC.Substring("P=".Length));
                     else if (oneC.StartsWith("U="))
-                        s = LocalGPRSserver.LGPRSserver.ReplaceTag(s, "User ID=", oneC.Substring("U=".Length));
+                        s = ReplaceTag(s, "User ID=", oneC.Substring("U=".Length));
                     else if (oneC.StartsWith("E="))
                         foundCMNuid = oneC.Substring("E=".Length);
                     else if (oneC.StartsWith("A="))
-                        foundCMNaddressPart2 = oneC.Substring("A=".Length);
+                        foundCMNaddress = oneC.Substring("A=".Length);
                     else if (oneC.StartsWith("B="))
-                        foundCMNaddressPart4 = oneC.Substring("B=".Length);
+                        foundCMNaddressPort = oneC.Substring("B=".Length);
                     else if (oneC.StartsWith("C="))
                         foundCMNaddressRest = oneC.Substring("C=".Length);
                     else if (oneC.StartsWith("S="))
@@ -274,18 +271,17 @@ namespace LocalGPRSserver
                     else if (oneC.StartsWith("V="))
                         foundVINnumber = oneC.Substring("V=".Length);
                     else if (oneC.StartsWith("R="))
-                    {   string temp = oneC.Substring("R=".Length);
-                        // A port that is not an integer is ignored, and the last valid value
+                    {   // A port that is not an integer is ignored, and the last valid value
                         // (21000 by default) is kept.
-                        if (int.TryParse(temp, out intValue))
+                        if (int.TryParse(oneC.Substring("R=".Length), out intValue))
                            foundCMNport = intValue;
                     }
                 }
 
             // The status URL is built from the default parts, with the address, port, path and
             // request replaced by A=, B=, C= and S= when given.
-            m_StatusRequest = foundCMNaddressPart1 + foundCMNaddressPart2 + foundCMNaddressPart3 + foundCMNaddressPart4 +
-                              foundCMNaddressPart5 + foundCMNaddressRest + foundCMNstatusRequest;
+            m_StatusRequest = c_StandardBasicURLpart1 + foundCMNaddress + c_StandardBasicURLpart3 + foundCMNaddressPort +
+                              c_StandardBasicURLpart5 + foundCMNaddressRest + foundCMNstatusRequest;
 
             // Initialize async I/O with CMN, if necessary...
             LGPRSinterfacer.InitLGPRSinterfacer(s, foundCMNuid, pauseTimeSeconds, noOfFeedbackers, foundVINnumber, foundCMNport);
@@ -406,12 +402,10 @@ namespace LocalGPRSserver
             // values in the arguments, not in this class.
             On_ContainerUpdated(e);  // Map to Official Event
 
-            bool isMonitored = e.LGPRSmonitored;
-            string imei = e.Tlg17actual.IMEINumber;
             // justUpdated is false here so that KnowContainer does not stamp the current time. The
             // telegram time and data flag are set just below.
             lock (m_KnownContainers)
-            { KnowContainer(e.ContainerID, isMonitored, false, false, imei);
+            { KnowContainer(e.ContainerID, e.LGPRSmonitored, false, false, e.Tlg17actual.IMEINumber);
               m_KnownContainers[e.ContainerID].IsDataOK = e.LGPRSdataOK;
               m_KnownContainers[e.ContainerID].LastUpdateTime = e.Tlg17actual.UTC_DateTime;
             }
@@ -445,7 +439,6 @@ namespace LocalGPRSserver
 
         private void Interface_OnlineContainers(object sender, LGPRS_OnlineContainersEventArgs e)
         {
-           bool allOnline = false;
            lock (m_KnownContainers) foreach (KeyValuePair<string, LGPRS_OnlineContainersEventArgs.OnlineData> oneOnlineContainer in e.OnlineContainersList)
            { if (!m_KnownContainers.ContainsKey(oneOnlineContainer.Key))
                continue;
@@ -454,9 +447,7 @@ namespace LocalGPRSserver
              if (m_KnownContainers[oneOnlineContainer.Key].IsMonitored == oneOnlineContainer.Value.SeemsOnline)
                continue;
              if (oneOnlineContainer.Value.SeemsOnline)
-             { if ((oneOnlineContainer.Value.LastDisconnectUTC.CompareTo(oneOnlineContainer.Value.LastContactUTC) > 0))
-                    allOnline = true;
-               // Going online sets IsMonitored only when the container has a last update younger
+             { // Going online sets IsMonitored only when the container has a last update younger
                // than the limit. Otherwise nothing changes and no event is raised. Going offline
                // always clears it and raises an event.
                if (!(((m_KnownContainers[oneOnlineContainer.Key].LastUpdateTime.Equals(DateTime.MinValue)) ||
