@@ -81,10 +81,7 @@ namespace LocalGPRSserver
                             string[] s2 = line.Split(sp);
                             string imei = s2[0];
                             if (!m_Instance.m_AllUnitsData.ContainsKey(imei))
-                            {
-                                LGPRSunitData unitData = new LGPRSunitData();
-                                m_Instance.m_AllUnitsData.Add(imei, unitData);
-                            }
+                                m_Instance.m_AllUnitsData.Add(imei, new LGPRSunitData());
                             if (s2[1] == "17")    // sequence numbers
                             {
                                 for (int i = 2; i < s2.Length; i++)
@@ -182,7 +179,7 @@ namespace LocalGPRSserver
 
             foreach (KeyValuePair<string, LGPRSunitData> kv in m_AllUnitsData)
             {
-                string s = kv.Key.ToString();
+                string s = kv.Key;
                 string s2 = s;
                 int i = 0;
                 foreach (long l in kv.Value.HandledT17SequenceNumbers)
@@ -216,9 +213,7 @@ namespace LocalGPRSserver
             // and the temporary copy is deleted only after that, so a crash at any point leaves
             // one complete file for ReadPersistedFile to use.
             File.Delete(m_PersistTemporaryFilePath);
-            // Set through m_Instance, which is this same object since the class only ever holds
-            // one instance.
-            m_Instance.m_AnyChange = false;
+            m_AnyChange = false;
         }
         #endregion Instance Definition
 
@@ -295,10 +290,7 @@ namespace LocalGPRSserver
         {
             if (m_Instance == null || usedSequenceNumbers == null || usedSequenceNumbers.Count == 0) return;
             if (!m_Instance.m_AllUnitsData.ContainsKey(imei))
-            {
-                LGPRSunitData unitData = new LGPRSunitData();
-                m_Instance.m_AllUnitsData.Add(imei, unitData);
-            }
+                m_Instance.m_AllUnitsData.Add(imei, new LGPRSunitData());
             m_Instance.m_AllUnitsData[imei].LogT17Query(usedSequenceNumbers, m_Instance.m_LatestT17QueryTime, m_NoOfFeedbackers);
         }
 
@@ -357,10 +349,7 @@ namespace LocalGPRSserver
         {
             if (m_Instance == null || queriedT33s == null || queriedT33s.Count == 0) return;
             if (!m_Instance.m_AllUnitsData.ContainsKey(imei))
-            {
-                LGPRSunitData unitData = new LGPRSunitData();
-                m_Instance.m_AllUnitsData.Add(imei, unitData);
-            }
+                m_Instance.m_AllUnitsData.Add(imei, new LGPRSunitData());
             m_Instance.m_AllUnitsData[imei].LogT33Query(queriedT33s, m_Instance.m_LatestT33QueryTime, m_NoOfFeedbackers);
         }
 
