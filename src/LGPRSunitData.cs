@@ -43,15 +43,12 @@ namespace LocalGPRSserver
         /// </summary>
         internal void LogT17Query(List<long> usedSequenceNumbers, DateTime queryTime, int noOfFeedbackers)
         {
-            string logString = string.Empty;
-
             foreach (long sequenceNo in usedSequenceNumbers)
             {
                 if (!QueriedT17SequenceNumbers.Contains(sequenceNo))
                     QueriedT17SequenceNumbers.Add(sequenceNo);
                 if (!LoggedT17SequenceNumbers.ContainsKey(sequenceNo))
                     LoggedT17SequenceNumbers.Add(sequenceNo, new QueryLogData(queryTime, noOfFeedbackers));
-                logString += sequenceNo + ", ";
             }
         }
 
@@ -108,8 +105,8 @@ namespace LocalGPRSserver
                 // persistence never completes it here; FeedbackAfterPersist catches those.
                 LoggedT17SequenceNumbers[sequenceNumber].Acknowledge(out allAcknowledged);
                 if (allAcknowledged)
-                    FeedbackUpdate(sequenceNumber, out doPersist)
-;            }
+                    FeedbackUpdate(sequenceNumber, out doPersist);
+            }
         }
 
         internal void Feedback(byte[] t33, out bool doPersist)
@@ -134,7 +131,6 @@ namespace LocalGPRSserver
         {
             doPersist = false;
             List<long> handleThese = new List<long>();
-            string logString = string.Empty;
             bool wasPersisted;
             bool updatePersist;
             // Keys are collected first because FeedbackUpdate removes entries, which would break
@@ -142,8 +138,6 @@ namespace LocalGPRSserver
             foreach (var item in LoggedT17SequenceNumbers)
             {
                 LoggedT17SequenceNumbers[item.Key].WasPersisted(out wasPersisted);
-                if (!string.IsNullOrEmpty(logString)) logString += ", ";
-                logString += item.Key;
                 if (wasPersisted)
                     handleThese.Add(item.Key);
             }
