@@ -24,9 +24,6 @@ namespace LocalGPRSserver
         /// <param name="lastDisconnectUTC"></param>
         public void AddOnlineData(string containerID, bool seemsOnline, DateTime lastContactUTC, DateTime lastConnectUTC, DateTime lastDisconnectUTC)
         {
-            // The entry is built before the ID check, so a blank ID still costs one allocation
-            // even though it is then discarded.
-            OnlineData tempData = new OnlineData(seemsOnline, lastContactUTC, lastConnectUTC, lastDisconnectUTC);
             // Null, empty or whitespace-only IDs are silently dropped, because the ID is the
             // dictionary key.
             if (!string.IsNullOrWhiteSpace(containerID))
@@ -35,7 +32,7 @@ namespace LocalGPRSserver
                 // away and only a debug message is written, which does not show in release builds.
                 if (!this.OnlineContainersList.ContainsKey(containerID))
                 {
-                    this.OnlineContainersList.Add(containerID, tempData);
+                    this.OnlineContainersList.Add(containerID, new OnlineData(seemsOnline, lastContactUTC, lastConnectUTC, lastDisconnectUTC));
                 }
                 else
                 {
