@@ -4,7 +4,7 @@ using System.Linq;
 namespace LocalGPRSserver
 {
     /// <summary>
-    /// Returned by the LGPRS_GPRSserverAlarmEvent
+    /// Returned by the AlarmDataUpdated event
     /// </summary>
     public class LGPRS_AlarmUpdatedEventArgs : EventArgs
     {

@@ -5,7 +5,7 @@ using RMMPlus.Telegrams;
 namespace LocalGPRSserver
 {
     /// <summary>
-    /// Returned by the LGPRS_LocalContainerUpdatedEvent
+    /// Returned by the ContainerUpdated event
     /// </summary>
     public class LGPRS_ContainerUpdatedEventArgs : EventArgs
     {

@@ -5,7 +5,7 @@ using System.Linq;
 namespace LocalGPRSserver
 {
     /// <summary>
-    /// Returned by the LGPRS_UpdateOnlineContainersEvent
+    /// Returned by the interfacer's OnlineContainers event
     /// </summary>
     public class LGPRS_OnlineContainersEventArgs : EventArgs
     {
